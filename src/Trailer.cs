@@ -23,6 +23,10 @@ public class Trailer : MonoBehaviour {
 
 	}
 	
+	void FixedUpdate () {
+		lastVel = rigidbody.velocity;
+	}
+	
 	void Update () {
 		// Solid by default each frame; it becomes a trigger only while it can be hooked up.
 		collider.isTrigger = false;
@@ -78,7 +82,7 @@ public class Trailer : MonoBehaviour {
 			
 			target.Crash(rigidbody,lastVel+scale*hitVelocity);
 			// The trailer loses velocity in proportion to how head-on the car was.
-			rigidbody.AddForce(hitVelocity *-Mathf.Clamp01(-Vector3.Dot(transform.forward,other.transform.forward)), ForceMode.VelocityChange);
+			rigidbody.AddForce(hitVelocity *Mathf.Clamp01(-Vector3.Dot(transform.forward,other.transform.forward)), ForceMode.VelocityChange);
 		}
 		
 	}
