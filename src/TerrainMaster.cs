@@ -4,7 +4,8 @@ public class TerrainMaster : MonoBehaviour {
 	public GameObject[] terrains;
 	void Awake () {
 		// The setter comes from an earlier scene and carries the chosen terrain index.
-		TerrainSetter setter = GameObject.FindWithTag("TERRAINSETTER").GetComponent<TerrainSetter>();
+		GameObject setterObject = GameObject.FindWithTag("TERRAINSETTER");
+		TerrainSetter setter = setterObject != null ? setterObject.GetComponent<TerrainSetter>() : null;
 		if(setter != null){
 			for( int i = 0; i < terrains.Length; i++ ) {
 				// Exactly one terrain stays active: the one whose index matches the setter's id.

@@ -36,7 +36,7 @@ public class Trailer : MonoBehaviour {
 			rnd.material = flashMaterial;
 			// val goes from 0 to 1 and back about every 0.79 s, driving the white-to-yellow flash.
 			float val = (Mathf.Sin (Time.time*8)+1)/2f;
-			rnd.material.SetColor("_Color",Color.Lerp(Color.white,Color.yellow,val));
+			flashMaterial.SetColor("_Color",Color.Lerp(Color.white,Color.yellow,val));
 			
 		}else{
 			marker.gameObject.SetActive(false);

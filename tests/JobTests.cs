@@ -158,15 +158,17 @@ public class JobTests {
 	[Fact]
 	public void TerrainMasterKeepsTheChosenTerrainOrTerrainZero () {
 		foreach (bool chosen in new[] { true, false }) {
-			GameObject setter = Make();
-			setter.tag = "TERRAINSETTER";
-			if (chosen) setter.AddComponent<TerrainSetter>().id = 1;
+			if (chosen) {
+				GameObject setter = Make();
+				setter.tag = "TERRAINSETTER";
+				setter.AddComponent<TerrainSetter>().id = 1;
+			}
 			TerrainMaster master = Make().AddComponent<TerrainMaster>();
 			master.terrains = new[] { Make(), Make() };
 			foreach (GameObject terrain in master.terrains) terrain.SetActive(false);
 			Send(master, "Awake");
 			Assert.Equal(new[] { !chosen, chosen }, System.Array.ConvertAll(master.terrains, t => t.activeSelf));
-			Assert.Equal(chosen, GameObject.FindWithTag("TERRAINSETTER") == null);
+			Assert.Null(GameObject.FindWithTag("TERRAINSETTER"));
 		}
 	}
 
