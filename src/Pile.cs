@@ -22,7 +22,7 @@ public class Pile : MonoBehaviour {
 			foreach (ContactPoint c in col.contacts){
 				normal+=c.normal;
 			}
-			normal/=(float)col.contacts.Length;
+			normal/=col.contacts.Length;
 			
 				// Breaks only at or above killSpeed; slower hits leave the pile standing.
 				if(dir.magnitude >=killSpeed){
